@@ -49,11 +49,13 @@ namespace Microsoft.Phone.Shell
         public PhoneHost(Game game)
             : base(game)
         {
-            // The phone has one Back key, however many games the process makes.
+            // The phone has one Back key, however many games the process makes, and it is up when a
+            // game starts, even where the last one quit before its frame was drawn.
             if (mPad == IntPtr.Zero)
             {
                 mPad = SDL_JoystickOpen(SDL_JoystickAttachVirtual(SDL_JOYSTICK_TYPE_GAMECONTROLLER, 6, 21, 0));
             }
+            this.SetBack(false);
             // The mouse is watched event by event, so a click shorter than a frame is not lost.
             this.mWatch = new EventFilter(this.OnEvent);
             SDL_AddEventWatch(this.mWatch, IntPtr.Zero);
