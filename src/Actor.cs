@@ -361,6 +361,7 @@ namespace KillCockroach
                     {
                         mGameView.mkillBugCount++;
                     }
+                    mGameView.mScore += mActorscore;
                     int sum = mGameView.mDeaders + mGameView.mWiners;
 
                     if (sum >= (int)mGameView.mLevelCount[mGameView.mLevel])
@@ -372,7 +373,6 @@ namespace KillCockroach
                         mGameView.m_BeatSound.Play();
                     }
                     mGameView.onVibrator();
-                    mGameView.mScore += mActorscore;
                 }
 			}
 

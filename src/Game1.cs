@@ -581,9 +581,12 @@ namespace KillCockroach
                     this.spriteBatch.Draw(this.closeSomaAd, new Rectangle(740, 435, 45, 43), Color.White);
                 }
                 // This is the running total of released actors. It grows by mActived once per
-                // drawn frame, and ProcessMain caps mActived so the total stops at exactly
-                // mLevelCount[mLevel].
-                this.mLastActived += this.mActived;
+                // drawn frame that is not paused, as the actors' ProcessStatus above, and
+                // ProcessMain caps mActived so the total stops at exactly mLevelCount[mLevel].
+                if (this.mGameStatus != 3)
+                {
+                    this.mLastActived += this.mActived;
+                }
                 if (this.mGameStatus == 2)
                 {
                     this.DrawWin();
