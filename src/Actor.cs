@@ -321,7 +321,7 @@ namespace KillCockroach
 
 		public bool CheckLeaf(Rectangle rect)
 		{
-			if(mActorStatus == STATUS_RUNING)
+			if(mActorStatus == STATUS_RUNING || mActorStatus == STATUS_HIDE)
 			{
 				if (rect.Contains(mActorX, mActorY))
 				{

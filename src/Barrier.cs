@@ -146,8 +146,8 @@ namespace KillCockroach
             {
                 Actor actor = mActorList.ElementAt(i);
                 Rectangle rect=this.getRect();   
-                // CheckLeaf is true only for a running bug whose position lies inside the leaf.
-                // Every other bug in the list is released and set running.
+                // CheckLeaf is true only for a running or hidden bug whose position lies inside
+                // the leaf. A bug that the dragged leaf has left is released and set running.
                 if (!actor.CheckLeaf(rect))
                  {
                      mActorList.Remove(actor);

@@ -59,7 +59,7 @@ namespace KillCockroach.Tests
             Assert.Equal(y + 10, leaf.mBarrierY);
 
             // A running bug put at the leaf's middle: the tap on it is taken by the leaf, and the bug
-            // hides.
+            // hides for a while.
             Actor bug = phone.Actors.First(actor => Phone.Get<int>(actor, "mActorStatus") == 0);
             Phone.Set(bug, "mActorStatus", 1);
             Phone.Set(bug, "mActorX", leaf.mBarrierX);
@@ -67,6 +67,8 @@ namespace KillCockroach.Tests
             phone.Tap(leaf.mBarrierX, leaf.mBarrierY);
             Assert.Equal(5, Phone.Get<int>(bug, "mActorStatus"));
             Assert.Equal(0, phone.Game.mDeaders);
+            phone.Frames(55);
+            Assert.NotEqual(5, Phone.Get<int>(bug, "mActorStatus"));
         }
 
         [Fact]
