@@ -28,10 +28,7 @@ namespace KillCockroach.Tests
 
         public Phone()
         {
-            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
-            {
-                store.DeleteFile("mydata.txt");
-            }
+            ClearData();
             // A new start of the game on the phone has a new application service.
             typeof(PhoneApplicationService).GetField("mCurrent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new PhoneApplicationService());
             this.Game = new Game1();
@@ -41,6 +38,17 @@ namespace KillCockroach.Tests
             this.Game.mRd = new Random(7);
             this.Game.RunOneFrame();
             mPhones.Add(this);
+        }
+
+        /// <summary>
+        /// Deletes DataStore's file, so that the settings and the high scores start empty.
+        /// </summary>
+        public static void ClearData()
+        {
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+            {
+                store.DeleteFile("mydata.txt");
+            }
         }
 
         public int Status

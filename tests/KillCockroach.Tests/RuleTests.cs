@@ -1,5 +1,4 @@
 using System;
-using System.IO.IsolatedStorage;
 using KillCockroach;
 using Xunit;
 
@@ -13,10 +12,7 @@ namespace KillCockroach.Tests
         [Fact]
         public void DataStoreGivesNullForAMissingFileOrKeyAndReplacesOnlyTheKeySet()
         {
-            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
-            {
-                store.DeleteFile("mydata.txt");
-            }
+            Phone.ClearData();
             DataStore data = new DataStore();
             Assert.Null(data.GetValue("SoundOn"));
             data.SetValue("SoundOn", "true");
