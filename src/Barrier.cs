@@ -152,6 +152,7 @@ namespace KillCockroach
                  {
                      mActorList.Remove(actor);
                      actor.setHide(false);
+                     i--;
                  }
             }
         }

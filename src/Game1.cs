@@ -234,6 +234,7 @@ namespace KillCockroach
                 PhoneApplicationService.Current.State["mkillAntCount"] = this.mkillAntCount;
                 PhoneApplicationService.Current.State["mkillBugCount"] = this.mkillBugCount;
                 PhoneApplicationService.Current.State["mScore"] = this.mScore;
+                PhoneApplicationService.Current.State["mOldScore"] = this.mOldScore;
                 PhoneApplicationService.Current.State["mBarrierCount"] = this.mBarrierCount;
                 PhoneApplicationService.Current.State["mWiners"] = this.mWiners;
                 PhoneApplicationService.Current.State["mDeaders"] = this.mDeaders;
@@ -269,6 +270,7 @@ namespace KillCockroach
                     this.mkillAntCount = (int)PhoneApplicationService.Current.State["mkillAntCount"];
                     this.mkillBugCount = (int)PhoneApplicationService.Current.State["mkillBugCount"];
                     this.mScore = (int)PhoneApplicationService.Current.State["mScore"];
+                    this.mOldScore = (int)PhoneApplicationService.Current.State["mOldScore"];
                     this.mBarrierCount = (int)PhoneApplicationService.Current.State["mBarrierCount"];
                     this.mWiners = (int)PhoneApplicationService.Current.State["mWiners"];
                     this.mDeaders = (int)PhoneApplicationService.Current.State["mDeaders"];
@@ -295,10 +297,11 @@ namespace KillCockroach
                         this.mGameStatus = 3;
                         return;
                     }
-                    // A restored result screen goes back through SetWin, which rebuilds the result
-                    // text from the restored counters. mFrameCount was restored as well, so the
-                    // result animation resumes at the step it had reached.
-                    if (this.mGameStatus == 2)
+                    // A result screen restored after the process was ended goes back through SetWin,
+                    // which rebuilds the result text from the restored counters. A preserved
+                    // instance still holds its text, and its score list. mFrameCount was restored
+                    // as well, so the result animation resumes at the step it had reached.
+                    if (this.mGameStatus == 2 && !e.IsApplicationInstancePreserved)
                     {
                         this.SetWin();
                     }
@@ -365,7 +368,6 @@ namespace KillCockroach
             this.mNextBut = base.Content.Load<Texture2D>("next");
             this.closeSomaAd = base.Content.Load<Texture2D>("clear");
             this.mMenuBut = this.mButShort1;
-            this.mNextBut = this.mButShort1;
             this.mMenuStr = Stringresource.menu;
             this.mNextStr = Stringresource.next;
             this.mReplayStr = Stringresource.replay;
@@ -511,17 +513,21 @@ namespace KillCockroach
                             m_isShowAd
                            )
                         {
-                            WebBrowserTask wbtask = new WebBrowserTask();
-                            wbtask.URL = m_adUri;
-                            wbtask.Show();
                             // This rectangle matches the close icon drawn in Draw. Clearing
                             // m_isShowAd stops both the drawing and the tap handling for the rest
-                            // of the run; the setting is not stored.
+                            // of the run; the setting is not stored. A tap elsewhere on the banner
+                            // opens its link.
                             Rectangle clearRect = new Rectangle(740, 435, 45, 43);
 
                             if (clearRect.Contains(new Point((int)position.X, (int)position.Y)))
                             {
                                 m_isShowAd = false;
+                            }
+                            else
+                            {
+                                WebBrowserTask wbtask = new WebBrowserTask();
+                                wbtask.URL = m_adUri;
+                                wbtask.Show();
                             }
                         }
                     }
@@ -635,6 +641,12 @@ namespace KillCockroach
             {
                 this.mBarrier[i] = new Barrier(this);
                 this.mBarrier[i].init();
+            }
+            // Taps made before the level, such as the one on Next, which lies over the banner,
+            // are not taps on the banner.
+            while (TouchPanel.IsGestureAvailable)
+            {
+                TouchPanel.ReadGesture();
             }
             this.mGameStatus = 1;
             // The result strings are reset here because SetWin appends the counts to them. Without
@@ -1093,7 +1105,7 @@ namespace KillCockroach
                     }
                     else if (this.mGameStatus == 2)
                     {
-                        if (current.State == TouchLocationState.Pressed && this.mFrameCount >= 25)
+                        if (current.State == TouchLocationState.Pressed && this.mFrameCount >= 28)
                         {
                             float x = position.X;
                             float y = position.Y;
@@ -1107,22 +1119,26 @@ namespace KillCockroach
                             }
                             return true;
                         }
-                        if (current.State == TouchLocationState.Released && this.mFrameCount >= 25)
+                        if (current.State == TouchLocationState.Released && this.mFrameCount >= 28)
                         {
                             float x = position.X;
                             float y = position.Y;
                             if (this.mMenuBtnRect.Contains((int)x, (int)y))
                             {
-                                // Leaving through the menu button writes the score list. Leaving a
-                                // paused level through its main button does not.
+                                // Leaving through the menu button writes the score list, which the
+                                // last level's SetWin has already written. Leaving a paused level
+                                // through its main button does not.
                                 this.mGameStatus = 0;
-                                this.setScoreList();
+                                if (this.mLevel != 3)
+                                {
+                                    this.setScoreList();
+                                }
                             }
                             else if (this.mNextBtnRect.Contains((int)x, (int)y))
                             {
                                 // Next after the last level (3) returns to the title instead of
-                                // starting a level that does not exist.
-                                if (this.mLevel + 1 > 3)
+                                // starting a level that does not exist. Replay plays it again.
+                                if (this.mLevel + 1 > 3 && !this.mReplay)
                                 {
                                     this.mGameStatus = 0;
                                 }

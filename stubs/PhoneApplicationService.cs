@@ -1,6 +1,6 @@
 // Stand-in for the phone's Microsoft.Phone.Shell.PhoneApplicationService, which this machine lacks.
 // State lives in memory, as on the phone; PhoneHost raises Deactivated and Activated when the game
-// window loses and regains focus.
+// window loses and regains focus, and the process lives on, so the instance is always preserved.
 using System;
 using System.Collections.Generic;
 
@@ -38,13 +38,19 @@ namespace Microsoft.Phone.Shell
         {
             if (this.Activated != null)
             {
-                this.Activated(this, new ActivatedEventArgs());
+                this.Activated(this, new ActivatedEventArgs(true));
             }
         }
     }
 
     public class ActivatedEventArgs : EventArgs
     {
+        public ActivatedEventArgs(bool isApplicationInstancePreserved)
+        {
+            this.IsApplicationInstancePreserved = isApplicationInstancePreserved;
+        }
+
+        public bool IsApplicationInstancePreserved { get; private set; }
     }
 
     public class DeactivatedEventArgs : EventArgs

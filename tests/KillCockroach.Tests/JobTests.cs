@@ -83,8 +83,8 @@ namespace KillCockroach.Tests
             Assert.Equal("Score:   " + phone.Game.mScore, Phone.Get<string>(phone.Game, "mScorestr"));
             Assert.False(Phone.Get<bool>(phone.Game, "mReplay"));
 
-            // Next starts level 1, whose score a replay rolls back to.
-            phone.Tap(680, 410);
+            // Next starts level 1, whose score a replay rolls back to, and opens no banner link.
+            Assert.DoesNotContain("browse", Phone.Output(() => phone.Tap(680, 410)));
             Assert.Equal(1, phone.Status);
             Assert.Equal(1, phone.Game.mLevel);
             int levelStart = phone.Game.mScore;
@@ -101,6 +101,19 @@ namespace KillCockroach.Tests
             phone.Tap(120, 410);
             Assert.Equal(0, phone.Status);
             Assert.Equal(score.ToString(), new DataStore().GetValue("ScoreList0"));
+
+            // Replay after the last level plays it again, and Menu adds nothing to the list that
+            // its result has saved.
+            phone.Game.mLevel = 2;
+            phone.Game.startGame();
+            phone.FinishLevel(130);
+            phone.Tap(680, 410);
+            Assert.Equal(1, phone.Status);
+            Assert.Equal(3, phone.Game.mLevel);
+            phone.FinishLevel(250);
+            int[] list = (int[])Phone.Get<int[]>(phone.Game, "mScoreList").Clone();
+            phone.Tap(120, 410);
+            Assert.Equal(list, Phone.Get<int[]>(phone.Game, "mScoreList"));
         }
 
         [Fact]
@@ -190,6 +203,15 @@ namespace KillCockroach.Tests
             }
             Assert.Equal(score, phone.Game.mScore);
             Assert.True(PhoneApplicationService.Current.State.ContainsKey("mActorX99"));
+
+            // A result screen comes back as it was.
+            phone.Back();
+            phone.FinishLevel(90);
+            string killed = Phone.Get<string>(phone.Game, "mKilled");
+            phone.SetActive(false);
+            phone.SetActive(true);
+            Assert.Equal(2, phone.Status);
+            Assert.Equal(killed, Phone.Get<string>(phone.Game, "mKilled"));
         }
 
         [Fact]
@@ -199,7 +221,7 @@ namespace KillCockroach.Tests
             phone.StartLevel();
             Assert.Contains("browse http://localhost/", Phone.Output(() => phone.Tap(400, 440)));
             Assert.True(Phone.Get<bool>(phone.Game, "m_isShowAd"));
-            phone.Tap(760, 455);
+            Assert.DoesNotContain("browse", Phone.Output(() => phone.Tap(760, 455)));
             Assert.False(Phone.Get<bool>(phone.Game, "m_isShowAd"));
             Assert.DoesNotContain("browse", Phone.Output(() => phone.Tap(400, 440)));
         }

@@ -98,9 +98,10 @@ namespace KillCockroach.Tests
 
         /// <summary>
         /// Waits for a running cockroach that is on the screen, below the toggles and clear of the
-        /// leaves, and taps it.
+        /// leaves, and taps it. For the last squash of a level the other bugs leave play first, as
+        /// escaped, so that none ends the level again.
         /// </summary>
-        public Actor Squash()
+        public Actor Squash(bool last = false)
         {
             for (int frame = 0; frame < 300; frame++)
             {
@@ -110,6 +111,13 @@ namespace KillCockroach.Tests
                     int y = Get<int>(actor, "mActorY");
                     if (Get<int>(actor, "mActorStatus") == 1 && Get<int>(actor, "mActorType") != 3 && x > 0 && x < 800 && y > 100 && y < 480 && !this.UnderLeaf(x, y))
                     {
+                        foreach (Actor other in this.Actors)
+                        {
+                            if (last && other != actor && Get<int>(other, "mActorStatus") != 2)
+                            {
+                                Set(other, "mActorStatus", 3);
+                            }
+                        }
                         this.Tap(x, y);
                         return actor;
                     }
@@ -127,7 +135,7 @@ namespace KillCockroach.Tests
         {
             this.Game.mDeaders = killed - 1;
             this.Game.mWiners = this.Game.mLevelCount[this.Game.mLevel] - killed;
-            this.Squash();
+            this.Squash(true);
             this.Frames(30);
         }
 
