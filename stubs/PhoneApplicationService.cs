@@ -38,19 +38,17 @@ namespace Microsoft.Phone.Shell
         {
             if (this.Activated != null)
             {
-                this.Activated(this, new ActivatedEventArgs(true));
+                this.Activated(this, new ActivatedEventArgs());
             }
         }
     }
 
     public class ActivatedEventArgs : EventArgs
     {
-        public ActivatedEventArgs(bool isApplicationInstancePreserved)
+        public bool IsApplicationInstancePreserved
         {
-            this.IsApplicationInstancePreserved = isApplicationInstancePreserved;
+            get { return true; }
         }
-
-        public bool IsApplicationInstancePreserved { get; private set; }
     }
 
     public class DeactivatedEventArgs : EventArgs
