@@ -16,9 +16,8 @@ using System.IO.IsolatedStorage;
 namespace KillCockroach
 {
     /// <summary>
-    /// Main game class for an 800x480 landscape screen. mGameStatus holds 0 title, 1 running, 2
-    /// level result, 3 paused; the methods compare against these literal values rather than the
-    /// STATUS_ constants.
+    /// Main game class for an 800x480 landscape screen. mGameStatus holds one of the STATUS_
+    /// constants: title, running, level result or paused.
     /// </summary>
     public class Game1 : Microsoft.Xna.Framework.Game
     {
@@ -219,14 +218,14 @@ namespace KillCockroach
         }
 
         /// <summary>
-        /// Tombstoning save. The status is always written. Level data is written only in states
-        /// 1-3, where mLevel is 0-3 and mActor holds mLevelCount[mLevel] entries. Each key here
-        /// must match its read in GameActivated.
+        /// Tombstoning save. The status is always written. Level data is written only while a
+        /// level is running, paused or showing its result, where mLevel is 0-3 and mActor holds
+        /// mLevelCount[mLevel] entries. Each key here must match its read in GameActivated.
         /// </summary>
         private void GameDeactivated(object sender, DeactivatedEventArgs e)
         {
             PhoneApplicationService.Current.State["mGameStatus"] = this.mGameStatus;
-            if (this.mGameStatus == 1 || this.mGameStatus == 2 || this.mGameStatus == 3)
+            if (this.mGameStatus == STATUS_GAME || this.mGameStatus == STATUS_WIN || this.mGameStatus == STATUS_PAUSE)
             {
                 PhoneApplicationService.Current.State["mLevel"] = this.mLevel;
                 PhoneApplicationService.Current.State["mFrameCount"] = this.mFrameCount;
@@ -262,7 +261,7 @@ namespace KillCockroach
             if (PhoneApplicationService.Current.State.ContainsKey("mGameStatus"))
             {
                 this.mGameStatus = (int)PhoneApplicationService.Current.State["mGameStatus"];
-                if (this.mGameStatus == 1 || this.mGameStatus == 2 || this.mGameStatus == 3)
+                if (this.mGameStatus == STATUS_GAME || this.mGameStatus == STATUS_WIN || this.mGameStatus == STATUS_PAUSE)
                 {
                     this.mLevel = (int)PhoneApplicationService.Current.State["mLevel"];
                     this.mFrameCount = (int)PhoneApplicationService.Current.State["mFrameCount"];
@@ -292,16 +291,16 @@ namespace KillCockroach
                     }
                     // A level that was running comes back paused, so the player is not thrown
                     // straight into moving actors.
-                    if (this.mGameStatus == 1)
+                    if (this.mGameStatus == STATUS_GAME)
                     {
-                        this.mGameStatus = 3;
+                        this.mGameStatus = STATUS_PAUSE;
                         return;
                     }
                     // A result screen restored after the process was ended goes back through SetWin,
                     // which rebuilds the result text from the restored counters. A preserved
                     // instance still holds its text, and its score list. mFrameCount was restored
                     // as well, so the result animation resumes at the step it had reached.
-                    if (this.mGameStatus == 2 && !e.IsApplicationInstancePreserved)
+                    if (this.mGameStatus == STATUS_WIN && !e.IsApplicationInstancePreserved)
                     {
                         this.SetWin();
                     }
@@ -436,21 +435,21 @@ namespace KillCockroach
             // when the list is not showing.
             if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed)
             {
-                if (this.mGameStatus == 3)
+                if (this.mGameStatus == STATUS_PAUSE)
                 {
-                    this.mGameStatus = 1;
+                    this.mGameStatus = STATUS_GAME;
                     return;
                 }
-                if (this.mGameStatus == 1)
+                if (this.mGameStatus == STATUS_GAME)
                 {
-                    this.mGameStatus = 3;
+                    this.mGameStatus = STATUS_PAUSE;
                     return;
                 }
-                if (this.mGameStatus == 2)
+                if (this.mGameStatus == STATUS_WIN)
                 {
                     return;
                 }
-                if (this.mGameStatus == 0)
+                if (this.mGameStatus == STATUS_TITLE)
                 {
                     if (this.mScoreIsShowing)
                     {
@@ -463,7 +462,7 @@ namespace KillCockroach
             // Touches are handled before ProcessMain. A tap that pauses or ends the level
             // therefore stops actor release in the same frame.
             this.TouchEvent();
-            if (this.mGameStatus == 1)
+            if (this.mGameStatus == STATUS_GAME)
             {
                 this.ProcessMain();
             }
@@ -498,7 +497,7 @@ namespace KillCockroach
             // Banner taps are only read while a level is running. The hit rectangle is the
             // texture's own size anchored to the bottom-right corner, which is the same place Draw
             // puts it.
-            if (textureSomaAd != null && mGameStatus == 1)
+            if (textureSomaAd != null && mGameStatus == STATUS_GAME)
             {
                 while (TouchPanel.IsGestureAvailable)
                 {
@@ -541,11 +540,11 @@ namespace KillCockroach
         {
             base.GraphicsDevice.Clear(Color.CornflowerBlue);
             this.spriteBatch.Begin();
-            if (this.mGameStatus == 0)
+            if (this.mGameStatus == STATUS_TITLE)
             {
                 this.drawTitle();
             }
-            else if (this.mGameStatus == 1 || this.mGameStatus == 2 || this.mGameStatus == 3)
+            else if (this.mGameStatus == STATUS_GAME || this.mGameStatus == STATUS_WIN || this.mGameStatus == STATUS_PAUSE)
             {
                 this.DrawBG();
                 // Actor movement (ProcessStatus) runs here in Draw, not in Update, so actors
@@ -553,7 +552,7 @@ namespace KillCockroach
                 // keeps drawing them.
                 for (int i = 0; i < this.mLevelCount[this.mLevel]; i++)
                 {
-                    if (this.mGameStatus != 3)
+                    if (this.mGameStatus != STATUS_PAUSE)
                     {
                         this.mActor[i].ProcessStatus(i);
                     }
@@ -589,15 +588,15 @@ namespace KillCockroach
                 // This is the running total of released actors. It grows by mActived once per
                 // drawn frame that is not paused, as the actors' ProcessStatus above, and
                 // ProcessMain caps mActived so the total stops at exactly mLevelCount[mLevel].
-                if (this.mGameStatus != 3)
+                if (this.mGameStatus != STATUS_PAUSE)
                 {
                     this.mLastActived += this.mActived;
                 }
-                if (this.mGameStatus == 2)
+                if (this.mGameStatus == STATUS_WIN)
                 {
                     this.DrawWin();
                 }
-                else if (this.mGameStatus == 3)
+                else if (this.mGameStatus == STATUS_PAUSE)
                 {
                     this.DrawPause();
                 }
@@ -648,7 +647,7 @@ namespace KillCockroach
             {
                 TouchPanel.ReadGesture();
             }
-            this.mGameStatus = 1;
+            this.mGameStatus = STATUS_GAME;
             // The result strings are reset here because SetWin appends the counts to them. Without
             // the reset, each level would add a second set of numbers.
             this.mKilled = Stringresource.killed;
@@ -821,7 +820,7 @@ namespace KillCockroach
         /// </summary>
         public void SetWin()
         {
-            this.mGameStatus = 2;
+            this.mGameStatus = STATUS_WIN;
             this.mKilled = this.mKilled + "   " + this.mkillBugCount;
             this.mEscaped = this.mEscaped + "   " + (this.mBugCount - this.mkillBugCount);
             // Integer division truncates the hit rate: 37 of 45 gives 3700/45 = 82.
@@ -952,9 +951,9 @@ namespace KillCockroach
         /// </summary>
         public void pause()
         {
-            if (this.mGameStatus == 1)
+            if (this.mGameStatus == STATUS_GAME)
             {
-                this.mGameStatus = 3;
+                this.mGameStatus = STATUS_PAUSE;
             }
         }
 
@@ -970,7 +969,7 @@ namespace KillCockroach
             foreach (TouchLocation current in state)
             {
                 position = current.Position;
-                if (this.mGameStatus == 0)
+                if (this.mGameStatus == STATUS_TITLE)
                 {
                     if (current.State == TouchLocationState.Pressed)
                     {
@@ -1026,7 +1025,7 @@ namespace KillCockroach
                 }
                 else
                 {
-                    if (this.mGameStatus == 1)
+                    if (this.mGameStatus == STATUS_GAME)
                     {
                         if (current.State == TouchLocationState.Pressed)
                         {
@@ -1103,7 +1102,7 @@ namespace KillCockroach
                             }
                         }
                     }
-                    else if (this.mGameStatus == 2)
+                    else if (this.mGameStatus == STATUS_WIN)
                     {
                         if (current.State == TouchLocationState.Pressed && this.mFrameCount >= 28)
                         {
@@ -1128,7 +1127,7 @@ namespace KillCockroach
                                 // Leaving through the menu button writes the score list, which the
                                 // last level's SetWin has already written. Leaving a paused level
                                 // through its main button does not.
-                                this.mGameStatus = 0;
+                                this.mGameStatus = STATUS_TITLE;
                                 if (this.mLevel != 3)
                                 {
                                     this.setScoreList();
@@ -1140,7 +1139,7 @@ namespace KillCockroach
                                 // starting a level that does not exist. Replay plays it again.
                                 if (this.mLevel + 1 > 3 && !this.mReplay)
                                 {
-                                    this.mGameStatus = 0;
+                                    this.mGameStatus = STATUS_TITLE;
                                 }
                                 else
                                 {
@@ -1158,7 +1157,7 @@ namespace KillCockroach
                             return true;
                         }
                     }
-                    else if (this.mGameStatus == 3)
+                    else if (this.mGameStatus == STATUS_PAUSE)
                     {
                         if (current.State == TouchLocationState.Pressed)
                         {
@@ -1180,11 +1179,11 @@ namespace KillCockroach
                             float y = position.Y;
                             if (this.mMainBtnRect.Contains((int)x, (int)y))
                             {
-                                this.mGameStatus = 0;
+                                this.mGameStatus = STATUS_TITLE;
                             }
                             else if (this.mResumeBtnRect.Contains((int)x, (int)y))
                             {
-                                this.mGameStatus = 1;
+                                this.mGameStatus = STATUS_GAME;
                             }
                             if (this.mMainBtnPressed)
                             {
