@@ -84,7 +84,7 @@ namespace KillCockroach
             mActorAngle = 0.017453292f * mGameView.mRd.Next(360);
 			// Scale is 0.5, 1 or 1.5.
 			mActorScale=(mGameView.mRd.Next(3)+1)/2f;
-			mNextChange=10+mGameView.mRd.Next(BUG_WIDTH);
+			mNextChange=10+mGameView.mRd.Next(40);
 			// At level 0 the speed is 5..12. The score is ten times the speed, so faster bugs are
 			// worth more.
 			mActorSpeed=5+mGameView.mLevel*2+mGameView.mRd.Next(8+mGameView.mLevel*2);
@@ -105,7 +105,7 @@ namespace KillCockroach
 			mActorBitmap2=mGameView.mXiaoqiangBm[mActorType*2+1];
 			// Picks a 70 by 70 cell from a sheet two columns wide. Type 5 gives column 1, row 2,
 			// at (70,140).
-			mBloodSrcRect = new Rectangle(BLOOD_WIDTH * (mActorBloodType % 2), mActorBloodType / 2 * BLOOD_WIDTH, 70, 70);
+			mBloodSrcRect = new Rectangle(BLOOD_WIDTH * (mActorBloodType % 2), mActorBloodType / 2 * BLOOD_HEIGHT, BLOOD_WIDTH, BLOOD_HEIGHT);
 		}   
    
         public void initTitle()
@@ -123,13 +123,12 @@ namespace KillCockroach
             // READY and WIN bugs are not drawn.
             if (mActorStatus == STATUS_DEAD || mActorStatus == STATUS_RUNING || mActorStatus == STATUS_PAUSE || mActorStatus == STATUS_HIDE || mActorStatus == STATUS_TITLE)
             {
-                Rectangle destRect = new Rectangle(mActorX, mActorY, BUG_WIDTH, BUG_HEIGHT);
                 // mDeadStep advances only here, so the death animation is timed by draw calls. For
                 // 30 steps the score text fades by 8 per step, down to alpha 15.
                 if (mDeadStep < 30 && mActorStatus == STATUS_DEAD)
                 {
                     mDeadStep++;
-                    Color color = new Color();
+                    Color color;
                     if (mActorType == BUG_TYPE_ANT)
                     {
                         color = Color.Blue;
@@ -143,25 +142,24 @@ namespace KillCockroach
                     {
                         // The negative ant score already carries its minus sign, so only
                         // cockroaches get "+".
-                        mGameView.spriteBatch.DrawString(mGameView.mFont, "" + mActorscore, new Vector2((float)mActorX, (float)mActorY), color);
+                        mGameView.spriteBatch.DrawString(mGameView.mFont, "" + mActorscore, new Vector2(mActorX, mActorY), color);
 
                     }
                     else
                     {
-                        mGameView.spriteBatch.DrawString(mGameView.mFont, "+" + mActorscore, new Vector2((float)mActorX, (float)mActorY), color);
+                        mGameView.spriteBatch.DrawString(mGameView.mFont, "+" + mActorscore, new Vector2(mActorX, mActorY), color);
                     }
-                    mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2((float)mActorX, (float)mActorY), null, Color.White, (float)mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
+                    mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2(mActorX, mActorY), null, Color.White, mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
                 }
                 else
                     if (mDeadStep < 80 && mActorStatus == STATUS_DEAD)
                     {
                         mDeadStep++;
-                        Color color = new Color();
-                        color = Color.White;
+                        Color color = Color.White;
                         // Steps 30..79 fade the body by 5 per step, reaching alpha 10 at step 79.
                         // After 80 nothing is drawn.
                         color.A = (byte)(255 - (mDeadStep - 30) * 5);
-                        mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2((float)mActorX, (float)mActorY), null, color, (float)mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
+                        mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2(mActorX, mActorY), null, color, mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
                     }
                     else
                         if (mActorStatus == STATUS_DEAD)
@@ -170,18 +168,18 @@ namespace KillCockroach
                         else
                             if (mActorStatus == STATUS_PAUSE)
                             {
-                                mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2((float)mActorX, (float)mActorY), null, Color.White, (float)mActorAngle, new Vector2(mActorBitmap1.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
+                                mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2(mActorX, mActorY), null, Color.White, mActorAngle, new Vector2(mActorBitmap1.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
                             }
                             else
                             {
                                 // The two frames alternate each step to animate walking.
                                 if (mActorNowStep % 2 == 0)
                                 {
-                                    mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2((float)mActorX, (float)mActorY), null, Color.White, (float)mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
+                                    mGameView.spriteBatch.Draw(mActorBitmap1, new Vector2(mActorX, mActorY), null, Color.White, mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
                                 }
                                 else
                                 {
-                                    mGameView.spriteBatch.Draw(mActorBitmap2, new Vector2((float)mActorX, (float)mActorY), null, Color.White, (float)mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
+                                    mGameView.spriteBatch.Draw(mActorBitmap2, new Vector2(mActorX, mActorY), null, Color.White, mActorAngle, new Vector2(mActorBitmap2.Width / 2, mActorBitmap2.Height / 2), mActorScale, SpriteEffects.None, 0);
                                 }
                             }
             }
@@ -229,7 +227,7 @@ namespace KillCockroach
                     mActorStatus=STATUS_WIN;
 					mGameView.mWiners++;
 					int sum=mGameView.mDeaders+mGameView.mWiners;
-					if(sum >= (int)mGameView.mLevelCount[mGameView.mLevel])
+					if(sum >= mGameView.mLevelCount[mGameView.mLevel])
 					{
 						mGameView.SetWin();
 					}
@@ -364,7 +362,7 @@ namespace KillCockroach
                     mGameView.mScore += mActorscore;
                     int sum = mGameView.mDeaders + mGameView.mWiners;
 
-                    if (sum >= (int)mGameView.mLevelCount[mGameView.mLevel])
+                    if (sum >= mGameView.mLevelCount[mGameView.mLevel])
                     {
                         mGameView.SetWin();
                     }
@@ -379,11 +377,11 @@ namespace KillCockroach
 
 		}
 
-		public void setHide(bool bol)
+		public void setHide(bool hide)
 		{
 			// mHided is reset only by init. A later hide request, or any false, sets the bug
 			// running with count 0.
-			if(bol && !mHided)
+			if(hide && !mHided)
 			{
                 mActorStatus = STATUS_HIDE;
                 mActorHideCount = 50;
@@ -452,7 +450,7 @@ namespace KillCockroach
 
             mActorBitmap1 = mGameView.mXiaoqiangBm[mActorType * 2];
             mActorBitmap2 = mGameView.mXiaoqiangBm[mActorType * 2 + 1];
-            mBloodSrcRect = new Rectangle(BLOOD_WIDTH * (mActorBloodType % 2), mActorBloodType / 2 * BLOOD_WIDTH, 70, 70);
+            mBloodSrcRect = new Rectangle(BLOOD_WIDTH * (mActorBloodType % 2), mActorBloodType / 2 * BLOOD_HEIGHT, BLOOD_WIDTH, BLOOD_HEIGHT);
 
             //此处是为了开始按钮之后保持小强之前保存的状态修改返回主页演变
             if (mActorStatus == STATUS_HIDE)
