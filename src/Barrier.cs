@@ -36,8 +36,8 @@ namespace KillCockroach
         private int mMoveInitX;
 
         private int mMoveInitY;
-        private const int LEFT_WIDTH = 120;
-        private const int REAL_LEFT_WIDTH = 60;
+        private const int LEAF_WIDTH = 120;
+        private const int REAL_LEAF_WIDTH = 60;
 
         public Barrier(Game1 gameView)
         {
@@ -56,9 +56,9 @@ namespace KillCockroach
 
         public bool CheckTapEvent(float x, float y)
         {
-            // The grab square is LEFT_WIDTH wide from the bitmap's top-left corner. A touch inside
+            // The grab square is LEAF_WIDTH wide from the bitmap's top-left corner. A touch inside
             // it stores the finger's offset from that corner for Move.
-            Rectangle rect = new Rectangle(mBarrierX - mBitmap.Width / 2, mBarrierY - mBitmap.Height / 2, LEFT_WIDTH, LEFT_WIDTH);
+            Rectangle rect = new Rectangle(mBarrierX - mBitmap.Width / 2, mBarrierY - mBitmap.Height / 2, LEAF_WIDTH, LEAF_WIDTH);
             if (rect.Contains((int)x, (int)y))
             {
                 mMoveInitX = (int)(x - mBarrierX + mBitmap.Width / 2);
@@ -77,7 +77,7 @@ namespace KillCockroach
 
         public void Move(float x, float y)
         {
-            Rectangle rect = new Rectangle(mBarrierX - mBitmap.Width / 2, mBarrierY - mBitmap.Height / 2, LEFT_WIDTH, LEFT_WIDTH);
+            Rectangle rect = new Rectangle(mBarrierX - mBitmap.Width / 2, mBarrierY - mBitmap.Height / 2, LEAF_WIDTH, LEAF_WIDTH);
             // A zero offset means no grab is active, since Clean resets it. The finger must also
             // still be inside the grab square at the current position.
             if (mMoveInitX != 0 && mMoveInitY != 0 && rect.Contains((int)x, (int)y))
@@ -91,7 +91,7 @@ namespace KillCockroach
 
         public void Clean(float x, float y)
         {
-            Rectangle rect = new Rectangle(mBarrierX - mBitmap.Width / 2, mBarrierY - mBitmap.Height / 2, LEFT_WIDTH, LEFT_WIDTH);
+            Rectangle rect = new Rectangle(mBarrierX - mBitmap.Width / 2, mBarrierY - mBitmap.Height / 2, LEAF_WIDTH, LEAF_WIDTH);
             if (rect.Contains((int)x, (int)y))
             {
                 mMoveInitX = 0;
@@ -101,13 +101,13 @@ namespace KillCockroach
 
         public void Draw()
         {
-            mGameView.spriteBatch.Draw(mBitmap, new Vector2((float)mBarrierX, (float)mBarrierY), null, Color.White, mRotateAngle, new Vector2(mBitmap.Width / 2, mBitmap.Height / 2), 1, SpriteEffects.None, 0);
+            mGameView.spriteBatch.Draw(mBitmap, new Vector2(mBarrierX, mBarrierY), null, Color.White, mRotateAngle, new Vector2(mBitmap.Width / 2, mBitmap.Height / 2), 1, SpriteEffects.None, 0);
         }
 
         public Rectangle getRect()
         {
             // The hiding area is a 60-pixel square, smaller than the drawn leaf.
-            return new Rectangle(mBarrierX - mBitmap.Width / 2 + 30, mBarrierY - mBitmap.Height / 2 + 30, REAL_LEFT_WIDTH, REAL_LEFT_WIDTH);
+            return new Rectangle(mBarrierX - mBitmap.Width / 2 + 30, mBarrierY - mBitmap.Height / 2 + 30, REAL_LEAF_WIDTH, REAL_LEAF_WIDTH);
         }
 
         public void addActorList(Actor actor)
