@@ -384,24 +384,24 @@ namespace KillCockroach
             this.mSoundoffBm = base.Content.Load<Texture2D>("no_sound");
             this.mVonBm = base.Content.Load<Texture2D>("vibration");
             this.mVoffBm = base.Content.Load<Texture2D>("no_vibration");
-            int width2 = this.mVonBm.Width;
-            int height2 = this.mVonBm.Height;
+            int iconWidth = this.mVonBm.Width;
+            int iconHeight = this.mVonBm.Height;
             // Both toggle icons take the vibration icon's size. For a 60 px icon, vibration sits
             // at x = 720 and sound at x = 640, 20 px from the edge and 20 px apart.
-            this.mSoundBtnRect = new Rectangle(800 - 2 * width2 - 40, 20, width2, height2);
-            this.mVibBtnRect = new Rectangle(800 - width2 - 20, 20, width2, height2);
-            int width3 = this.mButBig.Width;
-            int height3 = this.mButBig.Height;
-            int width4 = this.mScoreBtn.Width;
+            this.mSoundBtnRect = new Rectangle(800 - 2 * iconWidth - 40, 20, iconWidth, iconHeight);
+            this.mVibBtnRect = new Rectangle(800 - iconWidth - 20, 20, iconWidth, iconHeight);
+            int buttonWidth = this.mButBig.Width;
+            int buttonHeight = this.mButBig.Height;
+            int scoreWidth = this.mScoreBtn.Width;
             // Play and resume are centred horizontally. Play ends at y = 400, and resume ends at y
             // = 220, 40 px above the main-menu button, which starts at y = 260. The score and
             // about buttons are squares sized by the score texture's width, placed in the bottom
             // corners with a 20 px margin.
-            this.mTitleBtnRect = new Rectangle((800 - width3) / 2, 400 - height3, width3, height3);
-            this.mScoreBtnRect = new Rectangle(20, 470 - width4, width4, width4);
-            this.mAboutBtnRect = new Rectangle(780 - width4, 470 - width4, width4, width4);
-            this.mResumeBtnRect = new Rectangle((800 - width3) / 2, 220 - height3, width3, height3);
-            this.mMainBtnRect = new Rectangle((800 - width3) / 2, 260, width3, height3);
+            this.mTitleBtnRect = new Rectangle((800 - buttonWidth) / 2, 400 - buttonHeight, buttonWidth, buttonHeight);
+            this.mScoreBtnRect = new Rectangle(20, 470 - scoreWidth, scoreWidth, scoreWidth);
+            this.mAboutBtnRect = new Rectangle(780 - scoreWidth, 470 - scoreWidth, scoreWidth, scoreWidth);
+            this.mResumeBtnRect = new Rectangle((800 - buttonWidth) / 2, 220 - buttonHeight, buttonWidth, buttonHeight);
+            this.mMainBtnRect = new Rectangle((800 - buttonWidth) / 2, 260, buttonWidth, buttonHeight);
             // TouchEvent stores these flags as the strings "true" and "false".
             this.mSoundOn = Convert.ToBoolean(dataStore.GetValue("SoundOn"));
             this.mVibratorOn = Convert.ToBoolean(dataStore.GetValue("VibratorOn"));
@@ -662,18 +662,18 @@ namespace KillCockroach
             int height = this.mRunBG.Height;
             // The +1 covers the partial tile at the edge. For a 64 px tile, 800/64 + 1 = 13
             // columns cover 832 px.
-            int num = 800 / width + 1;
-            int num2 = 480 / height + 1;
-            for (int i = 0; i < num; i++)
+            int columns = 800 / width + 1;
+            int rows = 480 / height + 1;
+            for (int i = 0; i < columns; i++)
             {
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < rows; j++)
                 {
                     this.spriteBatch.Draw(this.mRunBG, new Vector2((float)(i * width), (float)(j * height)), Color.White);
                 }
             }
-            int width2 = this.mRunHell.Width;
-            int height2 = this.mRunHell.Height;
-            this.spriteBatch.Draw(this.mRunHell, new Vector2((float)((800 - width2) / 2), (float)((480 - height2) / 2)), Color.White);
+            int holeWidth = this.mRunHell.Width;
+            int holeHeight = this.mRunHell.Height;
+            this.spriteBatch.Draw(this.mRunHell, new Vector2((float)((800 - holeWidth) / 2), (float)((480 - holeHeight) / 2)), Color.White);
         }
         public void DrawWin()
         {
@@ -684,35 +684,35 @@ namespace KillCockroach
             // mFrameCount doubles as the result animation clock. startGame zeroes it, and only
             // this method advances it.
             this.mFrameCount++;
-            Rectangle rectangle2;
+            Rectangle box;
             // For frames 1-9 the box grows from the middle of the screen by 40 px a frame. At
             // frame 9 it spans y 60 to 420. From frame 10 it is fixed at 40 to 440.
             if (this.mFrameCount < 10)
             {
-                rectangle2 = new Rectangle(40, 240 - this.mFrameCount * 20, 720, this.mFrameCount * 40);
+                box = new Rectangle(40, 240 - this.mFrameCount * 20, 720, this.mFrameCount * 40);
             }
             else
             {
-                rectangle2 = new Rectangle(40, 40, 720, 400);
+                box = new Rectangle(40, 40, 720, 400);
             }
             Color color2 = Color.Black;
             color2.A = 200;
             this.spriteBatch.FillRectangle(rectangle, color2);
             color2 = Color.White;
-            this.spriteBatch.DrawRectangle(rectangle2, color2);
+            this.spriteBatch.DrawRectangle(box, color2);
             if (this.mFrameCount >= 10)
             {
                 int width = this.mStar1.Width;
                 int height = this.mStar1.Height;
-                // num is the percentage of the level's actors killed (mDeaders). The division is
-                // integer, so the value is truncated before the conversion to float: 72 of 100
+                // killRate is the percentage of the level's actors killed (mDeaders). The division
+                // is integer, so the value is truncated before the conversion to float: 72 of 100
                 // gives 72, and 149 of 200 gives 74.
-                float num = (float)(100 * this.mDeaders / this.mLevelCount[this.mLevel]);
+                float killRate = (float)(100 * this.mDeaders / this.mLevelCount[this.mLevel]);
                 for (int i = 0; i < 3; i++)
                 {
-                    // The thresholds are 55, 70 and 85 for stars one to three, so a num of 72
-                    // lights two stars.
-                    if (num > (float)(100 - (3 - i) * 15))
+                    // The thresholds are 55, 70 and 85 for stars one to three, so a killRate of
+                    // 72 lights two stars.
+                    if (killRate > (float)(100 - (3 - i) * 15))
                     {
                         this.spriteBatch.Draw(this.mStar1, new Vector2((float)((800 - 3 * width) / 2 + i * width), 60f), Color.White);
                     }
@@ -749,7 +749,7 @@ namespace KillCockroach
                     // The replay-or-next choice is made here, while drawing. startGame reads
                     // mReplay, so the choice takes effect only after this frame has been drawn. At
                     // exactly 55 no star is lit, but the next button is offered.
-                    if (num < 55f)
+                    if (killRate < 55f)
                     {
                         this.mReplay = true;
                         this.spriteBatch.Draw(this.mReplayBtn, this.mNextBtnRect, null, Color.White);
@@ -785,8 +785,8 @@ namespace KillCockroach
             for (int i = 0; i < this.mLevelCount[this.mLevel]; i++)
             {
                 this.mActor[i] = new Actor(this);
-                int num = this.mRd.Next(2);
-                this.mActor[i].init((800 - width) / 2 + 30 + 120 * num, 240);
+                int side = this.mRd.Next(2);
+                this.mActor[i].init((800 - width) / 2 + 30 + 120 * side, 240);
             }
         }
         private void ProcessMain()
@@ -798,8 +798,8 @@ namespace KillCockroach
             }
             // Only 1 and 6 out of 0-9 pass the test, so 20 % of frames release 0-2 actors. That
             // averages 0.2 a frame, so 100 actors take roughly 500 frames, about 50 s.
-            int num = this.mRd.Next(10);
-            if (num % 5 == 1)
+            int roll = this.mRd.Next(10);
+            if (roll % 5 == 1)
             {
                 this.mActived = this.mRd.Next(3);
             }
@@ -895,12 +895,12 @@ namespace KillCockroach
             Color color = Color.Black;
             color.A = 100;
             this.spriteBatch.FillRectangle(rectangle, color);
-            Rectangle rectangle2 = new Rectangle(20, 20, 760, 440);
+            Rectangle box = new Rectangle(20, 20, 760, 440);
             color = Color.Black;
             color.A = 200;
             this.spriteBatch.FillRectangle(rectangle, color);
             color = Color.White;
-            this.spriteBatch.DrawRectangle(rectangle2, color);
+            this.spriteBatch.DrawRectangle(box, color);
             this.spriteBatch.DrawString(this.mFont, this.mScoreMenuStr, new Vector2(380f, 60f), color);
             for (int i = 0; i < 10; i++)
             {
@@ -919,22 +919,22 @@ namespace KillCockroach
         /// </summary>
         public void setScoreList()
         {
-            int num = 0;
-            bool flag = false;
+            int carried = 0;
+            bool inserted = false;
             for (int i = 0; i < 10; i++)
             {
-                int num2 = 0;
-                if (!flag && this.mScore > this.mScoreList[i])
+                int swap = 0;
+                if (!inserted && this.mScore > this.mScoreList[i])
                 {
-                    num = this.mScoreList[i];
+                    carried = this.mScoreList[i];
                     this.mScoreList[i] = this.mScore;
-                    flag = true;
+                    inserted = true;
                 }
-                else if (num > this.mScoreList[i])
+                else if (carried > this.mScoreList[i])
                 {
-                    num2 = num;
-                    num = this.mScoreList[i];
-                    this.mScoreList[i] = num2;
+                    swap = carried;
+                    carried = this.mScoreList[i];
+                    this.mScoreList[i] = swap;
                 }
                 dataStore.SetValue("ScoreList" + i, this.mScoreList[i].ToString());
             }
