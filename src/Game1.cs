@@ -212,9 +212,8 @@ namespace KillCockroach
             // at this rate.
             base.TargetElapsedTime = TimeSpan.FromTicks(999999L);
             base.InactiveSleepTime = TimeSpan.FromSeconds(1);
-            PhoneApplicationService current = PhoneApplicationService.Current;
-            current.Deactivated += new EventHandler<DeactivatedEventArgs>(this.GameDeactivated);
-            current.Activated += new EventHandler<ActivatedEventArgs>(this.GameActivated);
+            PhoneApplicationService.Current.Deactivated += this.GameDeactivated;
+            PhoneApplicationService.Current.Activated += this.GameActivated;
         }
 
         /// <summary>
@@ -634,7 +633,6 @@ namespace KillCockroach
             this.creatActor();
             // Next(2) returns 0 or 1, so each level gets 2 or 3 barriers.
             this.mBarrierCount = 2 + this.mRd.Next(2);
-            this.mBarrier = null;
             this.mBarrier = new Barrier[this.mBarrierCount];
             for (int i = 0; i < this.mBarrierCount; i++)
             {
@@ -668,12 +666,12 @@ namespace KillCockroach
             {
                 for (int j = 0; j < rows; j++)
                 {
-                    this.spriteBatch.Draw(this.mRunBG, new Vector2((float)(i * width), (float)(j * height)), Color.White);
+                    this.spriteBatch.Draw(this.mRunBG, new Vector2(i * width, j * height), Color.White);
                 }
             }
             int holeWidth = this.mRunHell.Width;
             int holeHeight = this.mRunHell.Height;
-            this.spriteBatch.Draw(this.mRunHell, new Vector2((float)((800 - holeWidth) / 2), (float)((480 - holeHeight) / 2)), Color.White);
+            this.spriteBatch.Draw(this.mRunHell, new Vector2((800 - holeWidth) / 2, (480 - holeHeight) / 2), Color.White);
         }
         public void DrawWin()
         {
@@ -707,41 +705,41 @@ namespace KillCockroach
                 // killRate is the percentage of the level's actors killed (mDeaders). The division
                 // is integer, so the value is truncated before the conversion to float: 72 of 100
                 // gives 72, and 149 of 200 gives 74.
-                float killRate = (float)(100 * this.mDeaders / this.mLevelCount[this.mLevel]);
+                float killRate = 100 * this.mDeaders / this.mLevelCount[this.mLevel];
                 for (int i = 0; i < 3; i++)
                 {
                     // The thresholds are 55, 70 and 85 for stars one to three, so a killRate of
                     // 72 lights two stars.
-                    if (killRate > (float)(100 - (3 - i) * 15))
+                    if (killRate > 100 - (3 - i) * 15)
                     {
-                        this.spriteBatch.Draw(this.mStar1, new Vector2((float)((800 - 3 * width) / 2 + i * width), 60f), Color.White);
+                        this.spriteBatch.Draw(this.mStar1, new Vector2((800 - 3 * width) / 2 + i * width, 60f), Color.White);
                     }
                     else
                     {
-                        this.spriteBatch.Draw(this.mStar2, new Vector2((float)((800 - 3 * width) / 2 + i * width), 60f), Color.White);
+                        this.spriteBatch.Draw(this.mStar2, new Vector2((800 - 3 * width) / 2 + i * width, 60f), Color.White);
                     }
                 }
                 // Each result line appears three frames after the previous one, about 0.3 s apart.
                 // The buttons appear at frame 28.
                 if (this.mFrameCount >= 13)
                 {
-                    this.spriteBatch.DrawString(this.mFont, this.mKilled, new Vector2(250f, (float)(100 + height)), Color.White);
+                    this.spriteBatch.DrawString(this.mFont, this.mKilled, new Vector2(250f, 100 + height), Color.White);
                 }
                 if (this.mFrameCount >= 16)
                 {
-                    this.spriteBatch.DrawString(this.mFont, this.mEscaped, new Vector2(250f, (float)(100 + height + 40)), Color.White);
+                    this.spriteBatch.DrawString(this.mFont, this.mEscaped, new Vector2(250f, 100 + height + 40), Color.White);
                 }
                 if (this.mFrameCount >= 19)
                 {
-                    this.spriteBatch.DrawString(this.mFont, this.mHitrate, new Vector2(250f, (float)(100 + height + 80)), Color.White);
+                    this.spriteBatch.DrawString(this.mFont, this.mHitrate, new Vector2(250f, 100 + height + 80), Color.White);
                 }
                 if (this.mFrameCount >= 22)
                 {
-                    this.spriteBatch.DrawString(this.mFont, this.mScorestr, new Vector2(250f, (float)(100 + height + 120)), Color.White);
+                    this.spriteBatch.DrawString(this.mFont, this.mScorestr, new Vector2(250f, 100 + height + 120), Color.White);
                 }
                 if (this.mFrameCount >= 25)
                 {
-                    this.spriteBatch.DrawString(this.mFont, this.mAntsstr, new Vector2(250f, (float)(100 + height + 160)), Color.White);
+                    this.spriteBatch.DrawString(this.mFont, this.mAntsstr, new Vector2(250f, 100 + height + 160), Color.White);
                 }
                 if (this.mFrameCount >= 28)
                 {
@@ -780,7 +778,6 @@ namespace KillCockroach
             this.mDeaders = 0;
             this.mActived = 0;
             this.mLastActived = 0;
-            this.mActor = null;
             this.mActor = new Actor[this.mLevelCount[this.mLevel]];
             for (int i = 0; i < this.mLevelCount[this.mLevel]; i++)
             {
@@ -824,14 +821,8 @@ namespace KillCockroach
             this.mKilled = this.mKilled + "   " + this.mkillBugCount;
             this.mEscaped = this.mEscaped + "   " + (this.mBugCount - this.mkillBugCount);
             // Integer division truncates the hit rate: 37 of 45 gives 3700/45 = 82.
-            double num = (double)(100 * this.mkillBugCount / this.mBugCount);
-            this.mHitrate = string.Concat(new string[]
-			{
-				this.mHitrate,
-				"   ",
-				((int)num).ToString(),
-				"%"
-			});
+            int hitRate = 100 * this.mkillBugCount / this.mBugCount;
+            this.mHitrate = this.mHitrate + "   " + hitRate + "%";
             this.mScorestr = this.mScorestr + "   " + this.mScore;
             this.mAntsstr = this.mAntsstr + "   " + this.mkillAntCount;
             if (this.mLevel == 3)
@@ -879,7 +870,7 @@ namespace KillCockroach
             // is skipped while one is already showing.
             if (!Guide.IsVisible)
             {
-                Guide.BeginShowMessageBox(Stringresource.about, Stringresource.aboutcontent, list, 0, MessageBoxIcon.Alert, new AsyncCallback(Game1.RespCallback), null);
+                Guide.BeginShowMessageBox(Stringresource.about, Stringresource.aboutcontent, list, 0, MessageBoxIcon.Alert, Game1.RespCallback, null);
             }
         }
         /// <summary>
@@ -907,8 +898,8 @@ namespace KillCockroach
                 // Ranks go in the left column and scores at x = 550, one row every 30 px starting
                 // at y = 100.
                 string str = i + 1 + "                     ";
-                this.spriteBatch.DrawString(this.mFont, str, new Vector2(250f, (float)(70 + (i + 1) * 30)), color);
-                this.spriteBatch.DrawString(this.mFont, this.mScoreList[i] + "", new Vector2(550f, (float)(70 + (i + 1) * 30)), color);
+                this.spriteBatch.DrawString(this.mFont, str, new Vector2(250f, 70 + (i + 1) * 30), color);
+                this.spriteBatch.DrawString(this.mFont, this.mScoreList[i] + "", new Vector2(550f, 70 + (i + 1) * 30), color);
             }
         }
         /// <summary>
