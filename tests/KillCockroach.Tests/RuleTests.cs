@@ -5,7 +5,7 @@ using Xunit;
 namespace KillCockroach.Tests
 {
     /// <summary>
-    /// The rules that the jobs rest on.
+    /// The rules that play rests on.
     /// </summary>
     public class RuleTests
     {

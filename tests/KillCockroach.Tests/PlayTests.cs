@@ -8,9 +8,9 @@ using Xunit;
 namespace KillCockroach.Tests
 {
     /// <summary>
-    /// One test a job of shared/PLAN.md, each driving the game through the phone stand-in.
+    /// One test for each thing a player does, each driving the game through the phone stand-in.
     /// </summary>
-    public class JobTests
+    public class PlayTests
     {
         [Fact]
         public void StartShowsTheTitleWithItsBugsAndButtons()
