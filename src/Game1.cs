@@ -1115,9 +1115,9 @@ namespace KillCockroach
                             float y = position.Y;
                             if (this.mMenuBtnRect.Contains((int)x, (int)y))
                             {
-                                // Leaving through the menu button writes the score list, which the
-                                // last level's SetWin has already written. Leaving a paused level
-                                // through its main button does not.
+                                // Leaving through the menu button writes the score list, except
+                                // after the last level, whose SetWin has written it already.
+                                // Leaving a paused level through its main button does not.
                                 this.mGameStatus = STATUS_TITLE;
                                 if (this.mLevel != 3)
                                 {
